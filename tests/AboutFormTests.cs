@@ -48,7 +48,7 @@ public class AboutFormTests
         if (daysBack is int back)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            File.WriteAllText(file, DateTime.UtcNow.AddDays(-back).AddMinutes(-1).ToString("o"));
+            File.WriteAllText(file, DateTime.UtcNow.AddDays(-back).ToString("o"));
         }
 
         var license = new LicenseManager(file);
